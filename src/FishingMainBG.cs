@@ -59,6 +59,9 @@ public class FishingMainBG : MonoBehaviour
 	{
 		if( PopupManager.instance )
 		{
+			PopupManager.instance.SetPopup( ( PopupManager.POPUPTYPE ) nType );
+			if( SoundManager.instance ) SoundManager.instance.PlayEffectSound( SoundManager.EFFECTSOUND.OPEN, true ); else Debug.Log( "SoundManager.instance : null" );
+			if( PopupManager.POPUPTYPE.PAUSE == ( PopupManager.POPUPTYPE ) nType ) Time.timeScale = 0.0f;	// PopupPause.ClickXButton sets it back to 1
 		}
 		else
 		{
@@ -68,6 +71,8 @@ public class FishingMainBG : MonoBehaviour
 	
 	public void ClickAdsButton()
 	{
+		if( UnityAdsHelper.instance ) UnityAdsHelper.instance.AdsButtonClick();
+		else Debug.LogError( "UnityAdsHelper.instance : null" );
 	}
 	
 	/// <summary>

@@ -185,7 +185,7 @@ public class HpBar : MonoBehaviour
 		}
 		else
 		{
-			m_nFishLength = LoadDataTable.instance.m_FishData.param[RodManager.instance.m_SuccessFishType].LengthN_Max;
+			m_nFishLength = (int)LoadDataTable.instance.m_FishData.param[RodManager.instance.m_SuccessFishType].LengthN_Max;
 		}
 
 		// Example: power 20 and length 50 give 1000 HP.
