@@ -288,7 +288,7 @@ public class RodManager : MonoBehaviour
 		}
 
 		m_eLiveZone = (LIVEZONETYPE)Mathf.Clamp(nZone, 0, nZoneCount - 1);
-		m_vFishStartPosition = m_vZoneStartPosition + m_vZoneStepPosition * (float)m_eLiveZone;
+		m_vFishStartPosition = m_vZoneStartPosition + m_vZoneStepPosition * (int)m_eLiveZone;
 
 		Debug.Log(string.Format("SetCastZone - m_eLiveZone : {0}, m_vFishStartPosition : {1}", m_eLiveZone, m_vFishStartPosition));
 	}
