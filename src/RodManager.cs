@@ -495,7 +495,8 @@ public class RodManager : MonoBehaviour
 			Debug.LogError("m_pHpBar : null");
 		}
 
-		// ChamBar resets on its OnEnable, then InitWidth starts the marker.
+		// ChamBar resets on its OnEnable (its first Awake hides it, so it is shown after the BG),
+		// then InitWidth starts the marker.
 		if(pGroup.m_pChamBar)
 		{
 			pGroup.m_pChamBar.gameObject.SetActive(true);
@@ -534,12 +535,13 @@ public class RodManager : MonoBehaviour
 			return;
 		}
 
+		// As ChamBar.FinishSucessCham does; ChamBar goes with its parent m_uiChamControllerBG (hiding
+		// it alone before its first Awake would make that Awake hide it again at the next fight).
 		BobberControllerGroup pGroup = FishingScene.instance.m_BobberControllerGroup;
 		if(pGroup)
 		{
 			if(pGroup.m_urBobberCamera) pGroup.m_urBobberCamera.gameObject.SetActive(false);
 			if(pGroup.m_uiChamControllerBG) pGroup.m_uiChamControllerBG.gameObject.SetActive(false);
-			if(pGroup.m_pChamBar) pGroup.m_pChamBar.gameObject.SetActive(false);
 		}
 		else
 		{
