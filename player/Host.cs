@@ -79,6 +79,7 @@ public static class Host
 	}
 
 	static readonly string[] s_Panels = { "Cover", "Login", "SelectZone", "ZonePopup", "SelectTown", "ResultBG" };
+	static readonly string[] s_Tiles = { "PopupBookItem", "PopupRodItem", "PopupBaitItem", "PopupManager", "PopupTextBox" };
 
 	// What the screen shows: each active Text, then the open panels and popups.
 	public static List<string> Show()
@@ -93,7 +94,7 @@ public static class Host
 			foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
 			{
 				string s = mb.GetType().Name;
-				if (Array.IndexOf(s_Panels, s) >= 0 || (s.StartsWith("Popup") && !s.EndsWith("Item") && s != "PopupManager")) { open.Add(go.name); break; }
+				if (Array.IndexOf(s_Panels, s) >= 0 || (s.StartsWith("Popup") && Array.IndexOf(s_Tiles, s) < 0)) { open.Add(go.name); break; }
 			}
 		}
 		lines.Add("open: " + string.Join(", ", open));

@@ -54,7 +54,10 @@ namespace UnityEngine
 			{
 				List<GameObject> loaded = s_Loading;
 				s_Loading = null;
-				foreach (GameObject go in loaded) Created(go);
+				foreach (GameObject go in loaded)
+				{
+					if (go.activeInHierarchy) Activate(go);
+				}
 			}
 		}
 
