@@ -105,7 +105,7 @@ public static partial class Scenes
 		Click(result.m_SuccessRetry, "ResultRetry", result, "ClickRetry");
 		Click(result.m_FailToolTipButton, "FailTipButton", result, "ClickFailToolTipButton");
 		Click(result.m_FailToolTip, "FailTipPage", result, "ClickFialToolTipImage");
-		Click(result.m_SuccessCapture, "CaptureButton", result, "ClickCapture");
+		Btn("CaptureButton", result.transform, result, "ClickCapture");
 
 		// Hidden at x = 242 and y = 234, where the script slides it back to (shown at x = -27).
 		SideInfoButton side = Go("SideInfoButton", canvas).AddComponent<SideInfoButton>();

@@ -49,7 +49,7 @@ namespace UnityEngine
 
 		public static void CaptureScreenshot(string filename)
 		{
-			string sPath = Path.Combine(screenshotFolder, filename);
+			string sPath = Path.Combine(screenshotFolder, Path.GetFileName(filename));
 			File.WriteAllBytes(sPath, new byte[0]);
 			Console.Error.WriteLine("[device] CaptureScreenshot " + sPath);
 		}

@@ -23,12 +23,12 @@ public abstract class GameTest : IDisposable
 		Host.Start(m_sPrefs, bOnline, ePage);
 	}
 
-	// From a fresh start to the fishing scene with its first frames run.
+	// From a fresh start to the fishing scene, past the reel button's first two seconds.
 	protected void StartFishing(int nSeed = 1)
 	{
 		Start(SceneManager.PAGESTEP.LAST, false, nSeed);
 		Tap("CoverPage");
-		Host.Wait(1f);
+		Host.Wait(2.5f);
 	}
 
 	protected static void Tap(string sName, int nIndex = 0)
