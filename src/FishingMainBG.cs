@@ -61,7 +61,6 @@ public class FishingMainBG : MonoBehaviour
 		{
 			PopupManager.instance.SetPopup( ( PopupManager.POPUPTYPE ) nType );
 			if( SoundManager.instance ) SoundManager.instance.PlayEffectSound( SoundManager.EFFECTSOUND.OPEN, true ); else Debug.Log( "SoundManager.instance : null" );
-			if( PopupManager.POPUPTYPE.PAUSE == ( PopupManager.POPUPTYPE ) nType ) Time.timeScale = 0.0f;	// PopupPause.ClickXButton sets it back to 1
 		}
 		else
 		{

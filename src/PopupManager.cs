@@ -65,6 +65,7 @@ public class PopupManager : MonoBehaviour
 	public void SetPopup( POPUPTYPE eType )
 	{
 		m_ePopupType = eType;
+		Time.timeScale = ( POPUPTYPE.PAUSE == eType ) ? 0.0f : 1.0f;
 
 		Debug.Log( string.Format( "Type : {0}", m_ePopupType ) );
 

@@ -90,6 +90,10 @@ public class PopupTests : GameTest
 		Tap("PauseClose");
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(PopupManager.POPUPTYPE.OFF, Open);
+		Tap("PauseButton");
+		Host.Key(KeyCode.Escape);
+		Assert.Equal(PopupManager.POPUPTYPE.OFF, Open);
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]
