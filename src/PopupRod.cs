@@ -302,6 +302,7 @@ public class PopupRod : MonoBehaviour
                                                 if (GameSaveData.instance)
                                                 {
                                                     GameSaveData.instance.SetWearRod(m_SelectIndex);
+                                                    SetFishingMainBGRodInfo();
                                                 }
                                                 else
                                                 {

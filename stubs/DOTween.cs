@@ -77,7 +77,13 @@ namespace DG.Tweening
 			if (m_Text != null && s != null) m_Text.text = s;
 		}
 
-		void Update()
+		// DOTween moves its tweens on its own loop, whether or not their objects are active.
+		static DOTweenAnimation()
+		{
+			Engine.FrameHooks += () => Engine.objects.ForEach(go => Array.ForEach(go.GetComponents<DOTweenAnimation>(), a => a.Advance()));
+		}
+
+		void Advance()
 		{
 			if (!m_bPlaying) return;
 			m_fElapsed += Time.deltaTime;

@@ -39,21 +39,28 @@ public class PopupTests : GameTest
 	public void TheRodShopBuysEquipsAndAsksForCoins()
 	{
 		StartFishing();
+		Tap("BaitInfoButton");
+		Tap("BaitTile", 1);
+		Tap("BaitBuyUse");
+		Tap("BaitClose");
 		Tap("RodInfoButton");
+		Assert.Equal("950", TextOf("RodCoins"));
 		Tap("RodTile", 2);
 		Tap("RodBuyUse");
-		Assert.Equal(1000u - 600u, GameSaveData.instance.m_Coins);
+		Assert.Equal(950u - 600u, GameSaveData.instance.m_Coins);
 		Assert.Equal(40, GameSaveData.instance.m_RodInven[2].m_RodHaveCount);
 		Assert.Equal(2, GameSaveData.instance.m_WearRodIndex);
 		Assert.Contains("3", Main.m_RodTextLevel.text);
+		Assert.Equal("40", Main.m_RodText.text);
 		Tap("RodTile", 0);
+		Assert.Equal("ROD", Main.m_RodText.text);
 		Tap("RodBuyUse");
 		Assert.Equal(0, GameSaveData.instance.m_WearRodIndex);
 		Tap("RodInfoButton");
 		Tap("RodTile", 4);
 		Tap("RodBuyUse");
 		Assert.Equal(PopupManager.POPUPTYPE.NEEDMORECOINS, Open);
-		Assert.Equal(400u, GameSaveData.instance.m_Coins);
+		Assert.Equal(350u, GameSaveData.instance.m_Coins);
 		Tap("NeedCoinsClose");
 		Assert.Equal(PopupManager.POPUPTYPE.OFF, Open);
 	}
