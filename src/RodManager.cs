@@ -569,6 +569,16 @@ public class RodManager : MonoBehaviour
 
 				FishingScene.instance.m_ResultBG.ReslutView(ResultBG.RESULTLSTATE.SUCCESS);
 
+				// The success fade that ChamBar.FinishSucessCham started goes out as the result shows.
+				if(FishMainCamera.instance)
+				{
+					FishMainCamera.instance.m_bCheckTest = true;
+				}
+				else
+				{
+					Debug.LogError("FishMainCamera.instance : null");
+				}
+
 				// Counted after the success sound and the result have read the old count.
 				PopupBookItem pBookItem = null;
 				if(PopupManager.instance && PopupManager.instance.m_PopupBook && null != PopupManager.instance.m_PopupBook.m_ViewItems

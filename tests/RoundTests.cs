@@ -67,6 +67,7 @@ public class RoundTests : GameTest
 		}
 		Assert.Equal(RodManager.FISHRESULT.SUCCESS, Rod.m_eFishReslut);
 		WaitUntil(() => Result.gameObject.activeInHierarchy, 5f);
+		WaitUntil(() => !Shown("SuccessFade"), 1f);
 		int nFish = Rod.m_SuccessFishType;
 		Assert.Equal(LoadDataTable.instance.m_FishData.param[nFish].ENG_FishName, Result.m_FishName.text);
 		Assert.Contains("NEWSUCCESS", SoundManager.instance.m_EffectSoundSourece.played);
