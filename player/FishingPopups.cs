@@ -12,6 +12,7 @@ public static partial class Scenes
 	{
 		PopupManager popups = Add<PopupManager>("PopupManager", canvas);
 		popups.m_uiBG.name = "PopupDim";
+		Host.Cover(popups.m_uiBG.gameObject);
 		Transform bg = popups.m_uiBG.transform;
 
 		// This scene is game 0 of the four in both more-games panels.

@@ -98,6 +98,7 @@ public static partial class Scenes
 		Fill(group);
 
 		ResultBG result = scene.m_ResultBG = Add<ResultBG>("ResultBG", canvas, false);
+		Host.Cover(result.gameObject);
 		result.m_TargetNew = Many<Image>("TargetNew", result.transform, 2);
 		result.m_TargetNews = new Sprite[] { Spr("TargetNewFish"), Spr("TargetSpecial"), Spr("TargetTarget"), Spr("TargetUnique") };
 		result.m_FailToolTipImage = Sprs("FailTip", 3);

@@ -20,6 +20,7 @@ public static class Host
 		PlayerPrefs.path = sPrefsPath;
 		Application.reachability = bOnline ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
 		s_eStartPage = eStartPage;
+		s_Covers.Clear();
 		Engine.RegisterLevel(0, "00_Lobby", Scenes.Lobby);
 		Engine.RegisterLevel(1, "01_Fishing1", Scenes.Fishing);
 		Engine.LoadLevel(0);
@@ -37,12 +38,30 @@ public static class Host
 		return Engine.objects.FindAll(go => go.name == sName && go.activeInHierarchy);
 	}
 
+	// The panels that cover the whole screen while shown, in drawing order, as the scene builders name them.
+	static readonly List<GameObject> s_Covers = new List<GameObject>();
+
+	public static void Cover(GameObject go)
+	{
+		s_Covers.Add(go);
+	}
+
+	// The topmost shown covering panel, unless it holds go: the event system gives it the tap.
+	static GameObject CoveredBy(GameObject go)
+	{
+		GameObject top = s_Covers.FindLast(c => c != null && c.activeInHierarchy);
+		for (Transform t = go.transform; t != null && top != null; t = t.parent) if (t.gameObject == top) return null;
+		return top;
+	}
+
 	static GameObject Find(string sName, int nIndex, out string sError)
 	{
 		List<GameObject> list = Named(sName);
+		GameObject top = nIndex < list.Count ? CoveredBy(list[nIndex]) : null;
 		sError = null;
-		if (nIndex < list.Count) return list[nIndex];
-		sError = list.Count == 0 ? string.Format("no active object named {0}", sName) : string.Format("only {0} active objects named {1}", list.Count, sName);
+		if (nIndex < list.Count && top == null) return list[nIndex];
+		if (top != null) sError = string.Format("{0} is covered by {1}", sName, top.name);
+		else sError = list.Count == 0 ? string.Format("no active object named {0}", sName) : string.Format("only {0} active objects named {1}", list.Count, sName);
 		return null;
 	}
 

@@ -83,6 +83,7 @@ public static partial class Scenes
 		}
 		Click(zone.m_ubSelectZoneBack, "ZoneBack", zone, "ClickBackButton");
 		zone.m_pZonePopup = Add<ZonePopup>("ZonePopup", zone.transform);
+		Host.Cover(zone.m_pZonePopup.gameObject);
 		Click(zone.m_pZonePopup.m_uiZonePopupConfirmButton, "ZoneConfirm", zone.m_pZonePopup, "ClickPouupButton");
 
 		SelectTown town = lobby.m_SelectTown = Add<SelectTown>("SelectTown", lobby.transform, false);

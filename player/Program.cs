@@ -19,11 +19,14 @@ public static class Program
 			else if (args[i] == "--page" && i + 1 < args.Length) sPage = args[++i];
 		}
 		SceneManager.PAGESTEP ePage = SceneManager.PAGESTEP.LAST;
-		if (sPage != null && !Enum.TryParse(sPage, true, out ePage))
+		// Only the lobby's four pages, by name.
+		int nPage = sPage == null ? -1 : Array.IndexOf(new string[] { "COVER", "LOGIN", "SELECTZONE", "SELECTTOWN" }, sPage.ToUpperInvariant());
+		if (sPage != null && nPage < 0)
 		{
 			Console.WriteLine("unknown page: " + sPage);
 			return 2;
 		}
+		if (nPage >= 0) ePage = (SceneManager.PAGESTEP)nPage;
 		Host.Start(sPrefs, bOnline, ePage);
 		Console.WriteLine("level {0} ({1}); commands: tap NAME [N], press NAME, release NAME, key escape, wait SECONDS, show, quit", Application.loadedLevel, Application.loadedLevelName);
 		string sLine;

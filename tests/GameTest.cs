@@ -23,12 +23,14 @@ public abstract class GameTest : IDisposable
 		Host.Start(m_sPrefs, bOnline, ePage);
 	}
 
-	// From a fresh start to the fishing scene, past the reel button's first two seconds.
-	protected void StartFishing(int nSeed = 1)
+	// From a fresh start to the fishing scene, past the reel button's first two seconds, with the
+	// tooltip popup that covers the screen closed unless bKeepTip.
+	protected void StartFishing(int nSeed = 1, bool bKeepTip = false)
 	{
 		Start(SceneManager.PAGESTEP.LAST, false, nSeed);
 		Tap("CoverPage");
 		Host.Wait(2.5f);
+		if (!bKeepTip) Tap("ToolTipOK");
 	}
 
 	protected static void Tap(string sName, int nIndex = 0)

@@ -12,6 +12,12 @@ public class LobbyTests : GameTest
 	}
 
 	[Fact]
+	public void OnlyALobbyPageCanBeTheStart()
+	{
+		Assert.Equal(2, Program.Main(new string[] { "--page", "FISHING" }));
+	}
+
+	[Fact]
 	public void PagesAndTheirBacks()
 	{
 		Start(SceneManager.PAGESTEP.LOGIN);

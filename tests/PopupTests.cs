@@ -125,7 +125,7 @@ public class PopupTests : GameTest
 	[Fact]
 	public void TheTooltipPagesAndItsCheckKeepsItClosed()
 	{
-		StartFishing();
+		StartFishing(bKeepTip: true);
 		Assert.Equal(PopupManager.POPUPTYPE.TOOLTIP, Open);
 		PopupToolTipImage tip = Find("PopupToolTip").GetComponent<PopupToolTipImage>();
 		Tap("ToolTipPage");
@@ -134,7 +134,7 @@ public class PopupTests : GameTest
 		Tap("ToolTipOK");
 		Assert.Equal(PopupManager.POPUPTYPE.OFF, Open);
 		Engine.Reset();
-		StartFishing();
+		StartFishing(bKeepTip: true);
 		Assert.Equal(PopupManager.POPUPTYPE.OFF, Open);
 	}
 
@@ -172,6 +172,7 @@ public class PopupTests : GameTest
 		Tap("BaitInfoButton");
 		Tap("BaitTile", 1);
 		Tap("BaitBuyUse");
+		Tap("BaitClose");
 		Tap("PauseButton");
 		Tap("PauseOptions");
 		Tap("EffectSoundOff");

@@ -107,6 +107,7 @@ public class RoundTests : GameTest
 		WaitForTheFight();
 		WaitUntil(() => Rod.m_eFishReslut == RodManager.FISHRESULT.FAIL, 3f);
 		WaitUntil(() => Result.gameObject.activeInHierarchy, 5f);
+		Assert.Equal("RealButton is covered by ResultBG", Host.Pointer("RealButton", true));
 	}
 
 	[Fact]

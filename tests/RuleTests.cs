@@ -92,6 +92,7 @@ public class RuleTests : GameTest
 		Start();
 		Tap("CoverPage");
 		Host.Wait(1f);
+		Tap("ToolTipOK");
 		Assert.Null(Host.Pointer("RealButton", true));
 		Assert.Null(Host.Pointer("RealButton", false));
 		Assert.Equal(RodManager.RODSTATE.REALCLOSE, Rod.m_eNowRodState);
