@@ -200,8 +200,11 @@ namespace UnityEngine
 			}
 			m_bPlaying = clip != null;
 			m_fStart = Time.time + delay;
-			if (clip != null) played.Add(clip.name);
-			if (clip != null) Console.Error.WriteLine("[sound] " + clip.name + (mute ? " (muted)" : ""));
+			if (clip != null)
+			{
+				played.Add(clip.name);
+				Console.Error.WriteLine("[sound] " + clip.name + (mute ? " (muted)" : ""));
+			}
 		}
 
 		public void Stop()
