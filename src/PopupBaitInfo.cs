@@ -51,7 +51,8 @@ public class PopupBaitInfo : MonoBehaviour
 
     private BaitData.Param m_BaitDataTemp = null;
     /// <summary>
-    /// This is the bait last clicked in the list. BuyBait acts on this index, not on the worn bait.
+    /// This is the bait shown in the description: the worn bait when the list is built, then the
+    /// one last clicked. BuyBait acts on this index.
     /// </summary>
     int m_SelectIndex = 0;
 
@@ -122,9 +123,13 @@ public class PopupBaitInfo : MonoBehaviour
                     // again so that it does not show as an extra grid cell.
                     m_PopupBaitItem.gameObject.SetActive(false);
 
-                    // The highlight and description start on the bait that is already worn.
-                    if (GameSaveData.instance) 
-                        SetBaitInfo(GameSaveData.instance.m_WearBaitIndex);
+                    // The selection, highlight and description start on the bait that is already
+                    // worn.
+                    if (GameSaveData.instance)
+                    {
+                        m_SelectIndex = GameSaveData.instance.m_WearBaitIndex;
+                        SetBaitInfo(m_SelectIndex);
+                    }
                     SetFishingMainBGBaitInfo();
                 }
             }
@@ -764,6 +769,10 @@ public class PopupBaitInfo : MonoBehaviour
             {
                 Debug.LogError("FishingScene.instance : null");
             }
+
+            // The description and the button now show the bought stock and the use sprite, so a
+            // second press uses the bait instead of buying it again.
+            SetBaitInfo(m_SelectIndex);
 
             // Button Sound Effect
             if (SoundManager.instance)

@@ -116,10 +116,11 @@ public class PopupBook : MonoBehaviour {
 			} else Debug.Log("LoadDataTable.instance : null");
 		} else { Debug.LogError("m_PopupBookItem : null"); }
 		m_FishDataTemp = null;
-		SetCollectdionCount();
 		// Runs even when building failed; FishingScene.instance is used here without a null check.
 		if(FishingScene.instance.m_FishingMainBG.m_NewFishBookGauge) FishingScene.instance.m_FishingMainBG.m_NewFishBookGauge.fillAmount = 1f;
 		else Debug.LogError("FishingScene.instance.m_FishingMainBG.m_NewFishText : null");
+		// Runs last, so the main screen gauge ends on the real collection ratio.
+		SetCollectdionCount();
 	}
 	void Start () {}
 	void Update () {}
@@ -152,7 +153,7 @@ public class PopupBook : MonoBehaviour {
 			
 			if(FishingScene.instance){
 				if(FishingScene.instance.m_FishingMainBG){
-					if(FishingScene.instance.m_FishingMainBG.m_FishBookText)	FishingScene.instance.m_FishingMainBG.m_FishBookText.text = (m_FishCollectionGaugeBar.fillAmount * 100).ToString("###");
+					if(FishingScene.instance.m_FishingMainBG.m_FishBookText)	FishingScene.instance.m_FishingMainBG.m_FishBookText.text = (m_FishCollectionGaugeBar.fillAmount * 100).ToString("0");
 					else Debug.LogError("FishingScene.instance.m_FishingMainBG.m_FishBookText : null");
 					if(FishingScene.instance.m_FishingMainBG.m_NewFishText){
 						if(0.0 != m_FishCollectionGaugeBar.fillAmount)	FishingScene.instance.m_FishingMainBG.m_NewFishText.text = "888";

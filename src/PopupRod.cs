@@ -105,10 +105,9 @@ public class PopupRod : MonoBehaviour
                                 return;
                             }
 
-                            // Items are keyed by their insertion order, starting at 0, while the
-                            // lookups below use i, the table row. These stay in step only while
-                            // every row has RodType 0, because a skipped row would shift later
-                            // keys away from their i.
+                            // Items are keyed by their table row i, which is also the index that
+                            // a tile sends on click and the index into m_RodInven. Rows that are
+                            // skipped leave gaps in the keys.
                             m_ViewItems = new Dictionary<int, PopupRodItem>();
 
                             for (int i = 0; i < LoadDataTable.instance.m_RodData.param.Count; i++)
@@ -126,7 +125,7 @@ public class PopupRod : MonoBehaviour
                                         // clone starts visible. The template is hidden again after
                                         // the loop.
                                         m_PopupRodItemTemp = Instantiate(m_PopupRodItem) as PopupRodItem;
-                                        m_ViewItems.Add(m_ViewItems.Count, m_PopupRodItemTemp);
+                                        m_ViewItems.Add(i, m_PopupRodItemTemp);
 
                                         // The GameObject is named after its table row index, which
                                         // gives each clone a row-based name in the hierarchy.
@@ -187,9 +186,10 @@ public class PopupRod : MonoBehaviour
                             }
                             m_PopupRodItem.gameObject.SetActive(false);
 
-                            // The worn rod is highlighted and described first, so the popup opens
-                            // on the equipped rod.
-                            SetRodInfo(GameSaveData.instance.m_WearRodIndex);
+                            // The worn rod is selected, highlighted and described first, so the
+                            // popup opens on the equipped rod.
+                            m_SelectIndex = GameSaveData.instance.m_WearRodIndex;
+                            SetRodInfo(m_SelectIndex);
                         }
                         else
                         {
@@ -637,6 +637,9 @@ public class PopupRod : MonoBehaviour
                 Debug.LogError("GameSaveData.instance.m_RodInven : null 1");
             }
 
+            // The description and the button now show the bought uses and the use sprite, so a
+            // second press closes the popup instead of buying again.
+            SetRodInfo(m_SelectIndex);
         }
         else if (m_BuyUseButton.sprite == m_BuyUseSprite[1])
         {
@@ -671,9 +674,8 @@ public class PopupRod : MonoBehaviour
             {
                 if (0 < m_ViewItems.Count)
                 {
-                    // The loop uses keys 0 to Count-1, which matches the insertion-order keys
-                    // built in InitRodList.
-                    for (int i = 0; i < m_ViewItems.Count; i++)
+                    // The loop uses the table-row keys built in InitRodList.
+                    foreach (int i in m_ViewItems.Keys)
                     {
                         if (null != m_ViewItems[i])
                         {
@@ -929,7 +931,7 @@ public class PopupRod : MonoBehaviour
             {
                 if (0 < m_ViewItems.Count)
                 {
-                    for (int i = 0; i < m_ViewItems.Count; i++)
+                    foreach (int i in m_ViewItems.Keys)
                     {
                         if (null != m_ViewItems[i])
                         {

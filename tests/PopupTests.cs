@@ -26,6 +26,7 @@ public class PopupTests : GameTest
 		Assert.Equal(LoadDataTable.instance.m_FishData.param.Count, Engine.objects.FindAll(o => o.name == "BookTile" && o.activeInHierarchy).Count);
 		Assert.Equal("3", book.m_FishCollectdionCountText.text);
 		Assert.Equal("8%", book.m_FishCollectionGaugeText.text);
+		Assert.Equal(book.m_FishCollectionGaugeBar.fillAmount, Main.m_NewFishBookGauge.fillAmount);
 		Tap("BookTile", 5);
 		Assert.True(book.m_PopupBookItemInfo.gameObject.activeInHierarchy);
 		Assert.Contains(Host.Show(), s => s.Contains(LoadDataTable.instance.m_FishData.param[5].ENG_FishName));
@@ -52,6 +53,10 @@ public class PopupTests : GameTest
 		Assert.Equal(2, GameSaveData.instance.m_WearRodIndex);
 		Assert.Contains("3", Main.m_RodTextLevel.text);
 		Assert.Equal("40", Main.m_RodText.text);
+		Tap("RodBuyUse");
+		Assert.Equal(PopupManager.POPUPTYPE.OFF, Open);
+		Assert.Equal(350u, GameSaveData.instance.m_Coins);
+		Tap("RodInfoButton");
 		Tap("RodTile", 0);
 		Assert.Equal("ROD", Main.m_RodText.text);
 		Tap("RodBuyUse");
@@ -66,6 +71,22 @@ public class PopupTests : GameTest
 	}
 
 	[Fact]
+	public void TheRodShopListsOtherRodTypesOutAndKeepsEachTileOnItsRow()
+	{
+		Start();
+		LoadDataTable.instance.m_RodData.param[1].RodType = 1;
+		Tap("CoverPage");
+		Host.Wait(2.5f);
+		Tap("ToolTipOK");
+		Tap("RodInfoButton");
+		Assert.Equal(LoadDataTable.instance.m_RodData.param.Count - 1, Engine.objects.FindAll(o => o.name == "RodTile" && o.activeInHierarchy).Count);
+		Tap("RodTile", 1);
+		Tap("RodBuyUse");
+		Assert.Equal(40, GameSaveData.instance.m_RodInven[2].m_RodHaveCount);
+		Assert.Equal(2, GameSaveData.instance.m_WearRodIndex);
+	}
+
+	[Fact]
 	public void TheBaitShopBuysAndAsksForCoins()
 	{
 		StartWith("Coins", 100);
@@ -75,6 +96,11 @@ public class PopupTests : GameTest
 		Assert.Equal(50u, GameSaveData.instance.m_Coins);
 		Assert.Equal(10, GameSaveData.instance.m_BaitInven[1].m_BaitHaveCount);
 		Assert.Contains("2", Main.m_BaitLevelText.text);
+		Tap("BaitBuyUse");
+		Assert.Equal(PopupManager.POPUPTYPE.OFF, Open);
+		Assert.Equal(50u, GameSaveData.instance.m_Coins);
+		Assert.Equal(10, GameSaveData.instance.m_BaitInven[1].m_BaitHaveCount);
+		Tap("BaitInfoButton");
 		Tap("BaitTile", 2);
 		Tap("BaitBuyUse");
 		Assert.Equal(PopupManager.POPUPTYPE.NEEDMORECOINS, Open);
