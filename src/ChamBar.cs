@@ -146,8 +146,8 @@ public class ChamBar : MonoBehaviour
 
     private float fTest = 0f;
     /// <summary>
-    /// The bar is built hidden; the component references are fetched here while the object is still
-    /// inactive, because Unity does not run coroutines on inactive objects.
+    /// The bar hides itself here. The component references are fetched here and again on each
+    /// enable, because hiding the object stops the retry coroutines that wait for FishingScene.
     /// </summary>
     private void Awake()
     {
@@ -640,8 +640,8 @@ public class ChamBar : MonoBehaviour
                 {
                     if (m_pChamPerfectLine.Length > 0)
                     {
-                        // Each line overwrites the flag, so only the last non-null perfect line
-                        // decides; a null entry leaves the earlier result.
+                        // The first perfect line that the marker touches makes the hit perfect;
+                        // a line it does not touch leaves the flag false.
                         for (int i = 0; i < m_pChamPerfectLine.Length; i++)
                         {
                             if (m_pChamPerfectLine[i])
@@ -649,6 +649,7 @@ public class ChamBar : MonoBehaviour
                                 if (m_pChamPerfectLine[i].m_bTrigger)
                                 {
                                     m_bPerfectLineCheck = true;
+                                    break;
                                 }
                                 else
                                 {
@@ -857,6 +858,8 @@ public class ChamBar : MonoBehaviour
     {
         // Every activation starts from the idle layout with the timing gauge hidden.
         ResetChamBar();
+        SetRealButton();
+        SetHpBar();
         if (m_ChamTimingGauge)
         {
             m_ChamTimingGauge.gameObject.SetActive(false);

@@ -53,10 +53,12 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
-	public void ThreePerfectHitsCatchWhateverTheHp()
+	public void ThreePerfectHitsOnAnyLineCatchWhateverTheHp()
 	{
 		Fight();
-		for (int i = 0; i < 3; i++) HitWhen(() => Bar.m_pChamPerfectLine[0].m_bTrigger);
+		ChamPerfectLine line = Bar.m_pChamPerfectLine[0];
+		Bar.m_pChamPerfectLine = new ChamPerfectLine[] { line, new GameObject("FarPerfectLine").AddComponent<ChamPerfectLine>() };
+		for (int i = 0; i < 3; i++) HitWhen(() => line.m_bTrigger);
 		Assert.Equal(RodManager.FISHRESULT.SUCCESS, Rod.m_eFishReslut);
 		Assert.Equal(RodManager.RODSTATE.REALCLOSE, Rod.m_eNowRodState);
 	}
