@@ -313,6 +313,9 @@ public class ResultBG : MonoBehaviour {
 				}
 				else
 				{
+					// Slot 0 is shown again, since a fail result hides it.
+					m_TargetNew[0].gameObject.SetActive(true);
+
 					switch(LoadDataTable.instance.m_FishData.param[RodManager.instance.m_SuccessFishType].FishFeature)
 					{
 						case "Special":
@@ -701,8 +704,8 @@ public class ResultBG : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Saves into the camera folder on external storage and then broadcasts a media scan so the
-	/// gallery lists the file.
+	/// Saves into the camera folder on external storage and, once the frame has ended and the file
+	/// is written, broadcasts a media scan so the gallery lists the file.
 	/// </summary>
 	public void ClickCapture()
 	{
@@ -718,14 +721,28 @@ public class ResultBG : MonoBehaviour {
         // from there to the camera folder.
         Application.CaptureScreenshot("../../../../DCIM/Camera/" + filename);
 
+		// The screenshot is written at the end of the frame, so the scan waits for it.
+		StartCoroutine("ScanScreenShot", filename);
+	}
+
+	IEnumerator ScanScreenShot(string filename)
+	{
+		yield return new WaitForEndOfFrame();
+
 		AndroidJavaClass classPlayer  = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject activity = classPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 
         AndroidJavaClass classUri =new AndroidJavaClass("android.net.Uri");
-        AndroidJavaObject uri = classUri.CallStatic<AndroidJavaObject>("parse", "file://mnt/sdcard/DCIM/Camera/"+filename);
+        AndroidJavaObject uri = classUri.CallStatic<AndroidJavaObject>("parse", "file:///mnt/sdcard/DCIM/Camera/"+filename);
 
         AndroidJavaObject intent = new AndroidJavaObject("android.content.Intent", new object[2]{"android.intent.action.MEDIA_SCANNER_SCAN_FILE", uri});
 
         activity.Call("sendBroadcast", intent);
+
+		intent.Dispose();
+		uri.Dispose();
+		classUri.Dispose();
+		activity.Dispose();
+		classPlayer.Dispose();
 	}
 }

@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.Application, PlayerPrefs and JsonUtility: a plain stand-in, not Unity.
 // OpenURL, internetReachability and CaptureScreenshot are device stand-ins: they record and print,
-// answer from a setting, and write a blank placeholder file.
+// answer from a setting, and write a blank placeholder file (at the end of the frame, as Unity does).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -47,11 +47,22 @@ namespace UnityEngine
 			Console.Error.WriteLine("[device] OpenURL " + url);
 		}
 
+		static readonly List<string> s_Screenshots = new List<string>();
+
 		public static void CaptureScreenshot(string filename)
 		{
-			string sPath = Path.Combine(screenshotFolder, Path.GetFileName(filename));
-			File.WriteAllBytes(sPath, new byte[0]);
-			Console.Error.WriteLine("[device] CaptureScreenshot " + sPath);
+			s_Screenshots.Add(Path.Combine(screenshotFolder, Path.GetFileName(filename)));
+		}
+
+		// The frame has been drawn: the screenshots asked for during it are written.
+		internal static void WriteScreenshots()
+		{
+			foreach (string sPath in s_Screenshots)
+			{
+				File.WriteAllBytes(sPath, new byte[0]);
+				Console.Error.WriteLine("[device] CaptureScreenshot " + sPath);
+			}
+			s_Screenshots.Clear();
 		}
 	}
 

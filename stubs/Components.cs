@@ -281,7 +281,7 @@ namespace UnityEngine
 	public class ParticleRenderer : Renderer { }
 
 	// Device stand-in: no Android here; the calls are recorded and printed.
-	public class AndroidJavaObject
+	public class AndroidJavaObject : IDisposable
 	{
 		public static readonly List<string> calls = new List<string>();
 		protected string m_sClass;
@@ -305,6 +305,8 @@ namespace UnityEngine
 		}
 
 		public override string ToString() { return m_sClass; }
+
+		public void Dispose() { }
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject

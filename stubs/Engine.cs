@@ -228,6 +228,7 @@ namespace UnityEngine
 				if (Live(mb) && mb.m_bEnabled && mb.m_bStarted) CallMessage(mb, "LateUpdate", null);
 			}
 			if (FrameHooks != null) FrameHooks();
+			Application.WriteScreenshots();
 			foreach (MonoBehaviour mb in list)
 			{
 				if (Live(mb)) mb.RunCoroutines(true);

@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using UnityEngine;
+using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using Xunit;
 
@@ -72,8 +74,14 @@ public class RoundTests : GameTest
 		Assert.Equal(LoadDataTable.instance.m_FishData.param[nFish].ENG_FishName, Result.m_FishName.text);
 		Assert.Contains("NEWSUCCESS", SoundManager.instance.m_EffectSoundSourece.played);
 		Assert.Equal(1, GameSaveData.instance.GetPrefs("FISHCOUNT" + nFish));
-		Tap("CaptureButton");
-		Assert.Contains(AndroidJavaObject.calls, c => c.Contains("sendBroadcast"));
+		Application.screenshotFolder = Directory.CreateTempSubdirectory().FullName;
+		int nCalls = AndroidJavaObject.calls.Count;
+		Find("CaptureButton").GetComponent<Button>().Press();
+		Assert.DoesNotContain(AndroidJavaObject.calls.GetRange(nCalls, AndroidJavaObject.calls.Count - nCalls), c => c.Contains("sendBroadcast"));
+		Engine.Step(Host.FRAME);
+		Assert.Single(Directory.GetFiles(Application.screenshotFolder));
+		Assert.Contains(AndroidJavaObject.calls.GetRange(nCalls, AndroidJavaObject.calls.Count - nCalls), c => c.Contains("sendBroadcast"));
+		Directory.Delete(Application.screenshotFolder, true);
 		uint nCoins = GameSaveData.instance.m_Coins;
 		Tap("ResultContinue");
 		Host.Wait(2f);
@@ -97,6 +105,30 @@ public class RoundTests : GameTest
 		UnityEngine.Sprite first = Result.m_FailToolTip.sprite;
 		Tap("FailTipPage");
 		Assert.NotEqual(first, Result.m_FailToolTip.sprite);
+	}
+
+	[Fact]
+	public void AFeatureFishCaughtAgainAfterAFailShowsItsBadge()
+	{
+		PlayerPrefs.path = m_sPrefs;
+		PlayerPrefs.SetInt("FISHCOUNT5", 1);
+		StartFishing();
+		Cast();
+		WaitForTheFight();
+		WaitUntil(() => Result.gameObject.activeInHierarchy, 10f);
+		Assert.Equal(RodManager.FISHRESULT.FAIL, Rod.m_eFishReslut);
+		Tap("ResultContinue");
+		Cast();
+		WaitForTheFight();
+		Rod.m_SuccessFishType = 5;
+		for (int i = 0; i < 3 && Rod.m_eFishReslut == RodManager.FISHRESULT.NONE; i++)
+		{
+			WaitUntil(() => Bar.m_pChamPerfectLine[0].m_bTrigger, 3f);
+			Reel();
+		}
+		WaitUntil(() => Result.gameObject.activeInHierarchy, 5f);
+		Assert.True(Result.m_TargetNew[0].gameObject.activeInHierarchy);
+		Assert.Equal(Result.m_TargetNews[2], Result.m_TargetNew[0].sprite);
 	}
 
 	[Fact]
