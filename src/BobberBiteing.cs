@@ -82,8 +82,7 @@ public class BobberBiteing : MonoBehaviour {
 
 		Debug.Log(string.Format("m_eBobberBateOldState : {0}, m_eBobberBateNowState : {1}", m_eBobberBateOldState, m_eBobberBateNowState));
 		m_eBobberMoveState			= BOBBERMOVESTATE.DOWN;
-		// Activating the object here triggers OnEnable, which sets STEP1 again on top of this
-		// call.
+		// Activating the object here triggers OnEnable, which leaves the state asked for here.
 		SetThisGameObjectActive();
 		StopiTween();		
 		switch(m_eBobberBateNowState) {
@@ -160,10 +159,10 @@ public class BobberBiteing : MonoBehaviour {
 	}	
 
 	/// <summary>
-	/// Each enable starts the bobber in STEP1.
+	/// An enable from outside starts the bobber in STEP1; one from SetBobberBateState keeps its state.
 	/// </summary>
 	void OnEnable() {
-		SetBobberBateState(BOBBERBATESTATE.STEP1);
+		if(BOBBERBATESTATE.OFF == m_eBobberBateNowState) SetBobberBateState(BOBBERBATESTATE.STEP1);
 	}
 	
 	/// <summary>

@@ -34,6 +34,7 @@ public class BobberWave : MonoBehaviour {
 	void Awake() {
 		if(_instance) {
 			DestroyImmediate(gameObject);
+			return;
 		}
 		else {
 			_instance		= this;

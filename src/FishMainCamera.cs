@@ -43,8 +43,7 @@ public class FishMainCamera : MonoBehaviour
 	public bool			m_bCheckTest = false;
 
 	/// <summary>
-	/// A second instance destroys itself, but the rest of Awake still runs on it before destruction
-	/// takes effect.
+	/// A second instance destroys itself and stops there.
 	/// </summary>
 	void Awake() 
 	{
@@ -52,6 +51,7 @@ public class FishMainCamera : MonoBehaviour
 		if( _instance )
 		{
 			DestroyImmediate( gameObject );
+			return;
 		}
 		else
 		{

@@ -213,7 +213,9 @@ public class FishingMainBG : MonoBehaviour
 					m_SuccessToTalCoin.DOPlay();
 					
 					// The fade is only started when the total tween exists, so without it the
-					// panel stays visible.
+					// panel stays visible. A fade still running from an earlier reward stops first.
+					StopCoroutine("FadeOutStateStep1");
+					StopCoroutine("FadeOutStateStep2");
 					StartCoroutine("FadeOutStateStep1");
 					
 				}

@@ -44,11 +44,11 @@ public class PopupManager : MonoBehaviour
 
 	void Awake()
 	{
-		// A second manager destroys its own object; it still calls SetPopup below on the destroyed
-		// object.
+		// A second manager destroys its own object and stops there.
 		if( _instance )
 		{
 			DestroyImmediate( this.gameObject );
+			return;
 		}
 		else
 		{

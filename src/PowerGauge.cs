@@ -165,6 +165,7 @@ public class PowerGauge : MonoBehaviour
 		{
 			m_CanvasGroup.alpha = 1f;
 			m_CanvasGroup.gameObject.SetActive(true);
+			StopCoroutine("Fading");
 
 
 			if(bFlag)

@@ -216,8 +216,8 @@ public class SmoothFollow : MonoBehaviour
 		else
 		{
 			angle = Mathf.LerpAngle(angle, WantedAngle, rotationDamping * Time.deltaTime);
-			// Outside rallback, yaw is pulled from the value above toward rotationY alone.
-			currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, rotationY, rotationDamping * Time.deltaTime);
+			// Outside rallback, yaw is pulled toward the target's yaw plus rotationY.
+			currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime);
 		}
 		
 		currentHeight = wantedHeight;

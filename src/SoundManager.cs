@@ -53,6 +53,7 @@ public class SoundManager : MonoBehaviour
 		if(_instance) 
 		{
 			Object.DestroyImmediate(gameObject);
+			return;
 		}
 		else 
 		{
