@@ -345,7 +345,7 @@ public class ChamBar : MonoBehaviour
                 // Zone width is the fail background width times 0.3 + 0.0015 per player level; for
                 // example, 400 px at level 10 gives 400 * 0.315 = 126 px. The cast to int
                 // truncates.
-                m_nCurGaugeDiff = (int)(m_uiChamFailBG.rectTransform.sizeDelta.x * (0.3f + (float)(SceneManager.instance.m_nPlayerLevel) * 0.0015f));
+                m_nCurGaugeDiff = (int)(m_uiChamFailBG.rectTransform.sizeDelta.x * (0.3f + SceneManager.instance.m_nPlayerLevel * 0.0015f));
                 m_pChamSuccessRange.gameObject.SetActive(true);
                 m_pChamSuccessRange.InitWidth(m_nCurGaugeDiff);
                 // The gauge always starts from the right edge at x = 0 and sweeps towards negative

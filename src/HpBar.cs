@@ -284,7 +284,7 @@ public class HpBar : MonoBehaviour
 			{
 				// This branch is reached when m_BobberControllerGroup is null. The retry coroutine
 				// and the log message both describe a different case.
-				base.StartCoroutine("ChamBarLoadWait");
+				StartCoroutine("ChamBarLoadWait");
 				Debug.Log("FishingScene.instance : null" );
 			}
 		}
@@ -322,7 +322,7 @@ public class HpBar : MonoBehaviour
 		else
 		{
 			Debug.Log("FishingScene.instance : null" );
-			base.StartCoroutine("ChamBarLoadWait");
+			StartCoroutine("ChamBarLoadWait");
 		}
 	}
 

@@ -32,9 +32,9 @@ public class ItemSpriteManager : MonoBehaviour {
 		// scene, is destroyed along with its whole GameObject, so instance keeps pointing at the
 		// first.
 		if (_instance) {
-			DestroyImmediate(this.gameObject);
+			DestroyImmediate(gameObject);
 		} else {
-			DontDestroyOnLoad(this.gameObject);
+			DontDestroyOnLoad(gameObject);
 			_instance = this;
 		}
 	}

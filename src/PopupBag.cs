@@ -75,7 +75,7 @@ public class PopupBag : MonoBehaviour
 				{
 					if( m_goPopup[i] )
 					{
-						m_goPopup[i].gameObject.SetActive( false );
+						m_goPopup[i].SetActive( false );
 					}
 					else
 					{
@@ -122,7 +122,7 @@ public class PopupBag : MonoBehaviour
 					// nType indexes m_goPopup directly, so the array needs at least six entries.
 					if( m_goPopup[nType] )
 					{
-						m_goPopup[nType].gameObject.SetActive( true );
+						m_goPopup[nType].SetActive( true );
 					}
 					else
 					{

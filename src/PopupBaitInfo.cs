@@ -141,7 +141,7 @@ public class PopupBaitInfo : MonoBehaviour
 
         // This runs even when the list could not be built. With 0 it only refreshes the coin label
         // and replays the tween to the same value.
-        BuyBaitItem((uint)0);
+        BuyBaitItem(0);
     }
 
     /// <summary>

@@ -56,11 +56,11 @@ public class PopupBookItemInfo : MonoBehaviour {
                         // The sprite is found by exact name match with PopupImage, and the first
                         // match wins. If no name matches, ItemImage keeps the sprite of the fish
                         // shown before.
-                        for (int a = 0; a < ItemSpriteManager.instance.m_Fish.Length; a++)
+                        for (int i = 0; i < ItemSpriteManager.instance.m_Fish.Length; i++)
                         {
-                            if (ItemSpriteManager.instance.m_Fish[a].name == pData.PopupImage)
+                            if (ItemSpriteManager.instance.m_Fish[i].name == pData.PopupImage)
                             {
-                                ItemImage.sprite = ItemSpriteManager.instance.m_Fish[a];
+                                ItemImage.sprite = ItemSpriteManager.instance.m_Fish[i];
                                 break;
                             }
                         }

@@ -47,7 +47,7 @@ public class PopupManager : MonoBehaviour
 		// A second manager destroys its own object and stops there.
 		if( _instance )
 		{
-			DestroyImmediate( this.gameObject );
+			DestroyImmediate( gameObject );
 			return;
 		}
 		else

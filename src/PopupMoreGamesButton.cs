@@ -82,10 +82,10 @@ public class PopupMoreGamesButton : MonoBehaviour {
             }
         }
 
-        for(int a = 0; a < m_MoreButton.Length; a++)
+        for(int i = 0; i < m_MoreButton.Length; i++)
         {
-            Debug.Log(m_MoreGamesIndex[a]);
-			m_MoreButton[a].sprite = m_MoreGamesList[m_MoreGamesIndex[a]];
+            Debug.Log(m_MoreGamesIndex[i]);
+			m_MoreButton[i].sprite = m_MoreGamesList[m_MoreGamesIndex[i]];
         }
     }
 

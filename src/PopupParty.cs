@@ -76,7 +76,7 @@ public class PopupParty : MonoBehaviour
 				{
 					if( m_goPopup[i] )
 					{
-						m_goPopup[i].gameObject.SetActive( false );
+						m_goPopup[i].SetActive( false );
 					}
 					else
 					{
@@ -111,7 +111,7 @@ public class PopupParty : MonoBehaviour
 					// nType indexes m_goPopup directly, so the array needs at least two entries.
 					if( m_goPopup[nType] )
 					{
-						m_goPopup[nType].gameObject.SetActive( true );
+						m_goPopup[nType].SetActive( true );
 					}
 					else
 					{

@@ -95,15 +95,15 @@ public class PopupPause : MonoBehaviour {
             {
                 if (m_ChildPopup.Length > 0)
                 {
-                    for (int a = 0; a < m_ChildPopup.Length; a++)
+                    for (int i = 0; i < m_ChildPopup.Length; i++)
                     {
-                        if (nType == (int)a)
+                        if (nType == i)
                         {
-                            m_ChildPopup[a].SetActive(true);
+                            m_ChildPopup[i].SetActive(true);
                         }
                         else
                         {
-                            m_ChildPopup[a].SetActive(false);
+                            m_ChildPopup[i].SetActive(false);
                         }
                     }
                 }

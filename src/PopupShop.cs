@@ -67,7 +67,7 @@ public class PopupShop : MonoBehaviour
 				{
 					if( m_goPopup[i] )
 					{
-						m_goPopup[i].gameObject.SetActive( false );
+						m_goPopup[i].SetActive( false );
 					}
 					else
 					{
@@ -112,7 +112,7 @@ public class PopupShop : MonoBehaviour
 					// nType indexes m_goPopup directly, so the array needs at least four entries.
 					if( m_goPopup[nType] )
 					{
-						m_goPopup[nType].gameObject.SetActive( true );
+						m_goPopup[nType].SetActive( true );
 					}
 					else
 					{

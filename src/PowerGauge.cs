@@ -170,7 +170,7 @@ public class PowerGauge : MonoBehaviour
 
 			if(bFlag)
 			{
-				base.StartCoroutine("Fading");
+				StartCoroutine("Fading");
 			}
 		}
 		else
@@ -196,7 +196,7 @@ public class PowerGauge : MonoBehaviour
 		}
 		else
 		{
-			base.StartCoroutine("Fading");
+			StartCoroutine("Fading");
 		}
 	}
 }

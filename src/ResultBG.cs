@@ -238,7 +238,7 @@ public class ResultBG : MonoBehaviour {
 
 			// The int overload of Random.Range excludes the maximum, so with 10 and 20 the reward
 			// is 10 to 19. The value is kept for ClickRetry to pay out.
-			m_SuccessReWardCoin = Random.Range((int)LoadDataTable.instance.m_FishData.param[RodManager.instance.m_SuccessFishType].RewardCoin_Min, (int)LoadDataTable.instance.m_FishData.param[RodManager.instance.m_SuccessFishType].RewardCoin_Max);
+			m_SuccessReWardCoin = Random.Range(LoadDataTable.instance.m_FishData.param[RodManager.instance.m_SuccessFishType].RewardCoin_Min, LoadDataTable.instance.m_FishData.param[RodManager.instance.m_SuccessFishType].RewardCoin_Max);
 
 			
 			m_Desc4.text = string.Format("Earn Coins : {0}", m_SuccessReWardCoin);

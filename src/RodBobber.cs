@@ -162,8 +162,8 @@ public class RodBobber : MonoBehaviour
         }
 
         // Named tweens are stopped so a looping jiggle does not keep going on a disabled object.
-        iTween.StopByName(this.gameObject,"BobberBite");
-        iTween.StopByName(this.gameObject,"Triangle");       
+        iTween.StopByName(gameObject,"BobberBite");
+        iTween.StopByName(gameObject,"Triangle");       
 
         StopCoroutine("RodAnimatorLoadWait");
 

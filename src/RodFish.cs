@@ -54,7 +54,7 @@ public class RodFish : MonoBehaviour
         m_eNowRodActiveState = eState;
         Debug.Log(string.Format("m_eOldRodActiveState : {0}, m_eNowRodActiveState : {1}",m_eOldRodActiveState,m_eNowRodActiveState));
 
-        if((int)m_eNowRodActiveState >= (int)RODACTIVESTATE.LAST) {
+        if(m_eNowRodActiveState >= RODACTIVESTATE.LAST) {
             m_eNowRodActiveState = RODACTIVESTATE.ALLOFF;
         }   
 

@@ -51,8 +51,8 @@ public class RodHook : MonoBehaviour
 						RodManager.instance.m_pRodFish.m_pBoneConnect.SetFishChild ();
 						if (null != RodManager.instance.m_pRodFish.m_pBoneConnect.m_goBoneChild ) {
 							m_bInitCompletion = true;
-							this.transform.parent = RodManager.instance.m_pRodFish.m_tAddChildTarget;
-							this.transform.position = RodManager.instance.m_pRodFish.m_pBoneConnect.m_goBoneChild.transform.position;
+							transform.parent = RodManager.instance.m_pRodFish.m_tAddChildTarget;
+							transform.position = RodManager.instance.m_pRodFish.m_pBoneConnect.m_goBoneChild.transform.position;
 						}
 						else{
 							Debug.LogError("RodManager.instance.m_pRodFish.m_pBoneConnect.m_goBoneChild : null");
