@@ -65,23 +65,23 @@ public class PopupBookItem : MonoBehaviour {
 			case "general"	:
 			case "bonus"	:	m_ClassImage.gameObject.SetActive(false);			break;	//비땡김, 일반, 보너스 빌보드는 비활성화
 			case "wild"		:	m_ClassImage.gameObject.SetActive(true);
-								m_ClassImage.sprite = m_FishFeature[0];				break;
+								m_ClassImage.sprite = m_FishFeature[(int)FISHFEATURE.WILD];	break;
 			case "wild x2"	:	m_ClassImage.gameObject.SetActive(true);
-								m_ClassImage.sprite = m_FishFeature[1];				break;
+								m_ClassImage.sprite = m_FishFeature[(int)FISHFEATURE.WILD2];	break;
 			case "wild x3"	:	m_ClassImage.gameObject.SetActive(true);
-								m_ClassImage.sprite = m_FishFeature[2];				break;
+								m_ClassImage.sprite = m_FishFeature[(int)FISHFEATURE.WILD3];	break;
 			case "big"		:	m_ClassImage.gameObject.SetActive(true);
-								m_ClassImage.sprite = m_FishFeature[3];				break;
+								m_ClassImage.sprite = m_FishFeature[(int)FISHFEATURE.BIG];	break;
 			case "big x2"	:	m_ClassImage.gameObject.SetActive(true);
-								m_ClassImage.sprite = m_FishFeature[4];				break;
+								m_ClassImage.sprite = m_FishFeature[(int)FISHFEATURE.BIG2];	break;
 			case "big x3"	:	m_ClassImage.gameObject.SetActive(true);
-								m_ClassImage.sprite = m_FishFeature[5];				break;
+								m_ClassImage.sprite = m_FishFeature[(int)FISHFEATURE.BIG3];	break;
 			case "target"	:	m_ClassImage.gameObject.SetActive(true);
-								m_ClassImage.sprite = m_FishFeature[6];				break;
+								m_ClassImage.sprite = m_FishFeature[(int)FISHFEATURE.TARGET];	break;
 			case "special"	:	m_ClassImage.gameObject.SetActive(true);
-								m_ClassImage.sprite = m_FishFeature[7];				break;
+								m_ClassImage.sprite = m_FishFeature[(int)FISHFEATURE.SPECIAL];	break;
 			case "unique"	:	m_ClassImage.gameObject.SetActive(true);
-								m_ClassImage.sprite = m_FishFeature[8];				break;
+								m_ClassImage.sprite = m_FishFeature[(int)FISHFEATURE.UNIQUE];	break;
 		}
 	}
 	void SetItemImage(string sName){												//물고기 이미지 셋팅

@@ -42,22 +42,22 @@ public class PopupOption : MonoBehaviour {
 
 	/// <summary>
 	/// Each opening reloads the switches from saved data. The switches are indexed by OPTIONTYPE
-	/// from GUIDTEXT while its int value is below 3, so m_OptionFunctionSwitch must hold them in
+	/// from GUIDTEXT up to LAST, so m_OptionFunctionSwitch must hold them in
 	/// enum order.
 	/// </summary>
 	void OnEnable()
 	{
-		for(GameSaveData.OPTIONTYPE loopType = GameSaveData.OPTIONTYPE.GUIDTEXT; (int)loopType < 3; loopType++)
+		for(GameSaveData.OPTIONTYPE eType = GameSaveData.OPTIONTYPE.GUIDTEXT; eType < GameSaveData.OPTIONTYPE.LAST; eType++)
 		{
             if (GameSaveData.instance)
             {
-                if (m_OptionFunctionSwitch[(int)loopType])
+                if (m_OptionFunctionSwitch[(int)eType])
                 {
-                    m_OptionFunctionSwitch[(int)loopType].LoadValue();
+                    m_OptionFunctionSwitch[(int)eType].LoadValue();
                 }
                 else
                 {
-                    Debug.LogError(string.Format("m_OptionFunctionSwitch[{0}]", loopType));
+                    Debug.LogError(string.Format("m_OptionFunctionSwitch[{0}]", eType));
                 }
             }
             else

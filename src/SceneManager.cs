@@ -221,19 +221,19 @@ public class SceneManager : MonoBehaviour
 			{
 				// Scene 0 is the lobby and scene 1 is fishing. A load happens only when switching
 				// from the other scene, so the current scene is never reloaded.
-				if(Application.loadedLevel == 1)
+				if(Application.loadedLevel == (int)SCENETYPE.FISHING)
 				{
 					m_bSceneLoadingCheck = true;
-					Application.LoadLevel(0);
+					Application.LoadLevel((int)SCENETYPE.LOBBY);
 				}
 				break;
 			}
 		case PAGESTEP.FISHING:
 			{
-				if(Application.loadedLevel == 0)
+				if(Application.loadedLevel == (int)SCENETYPE.LOBBY)
 				{
 					m_bSceneLoadingCheck = true;
-					Application.LoadLevel(1);	
+					Application.LoadLevel((int)SCENETYPE.FISHING);	
 				}
 				break;
 			}
