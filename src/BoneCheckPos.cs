@@ -12,7 +12,7 @@ public class BoneCheckPos : MonoBehaviour {
 	}
 	public BoxCollider				m_bcBone;
 
-	private Vector3					m_vSaveBoneeulerAngles;
+	private Vector3					m_vSaveBoneEulerAngles;
 	
 	public BONESCALETYPE			m_eBoneScaleType;
 
@@ -25,7 +25,7 @@ public class BoneCheckPos : MonoBehaviour {
 		m_goBoneChild		= new GameObject();					// 새로운 Gameobject생성
 		m_goBoneChild.name	= "BonePosition";			// 이름 설정
 
-		m_vSaveBoneeulerAngles	= m_bcBone.transform.eulerAngles;		// bcBone의 euler값 저장
+		m_vSaveBoneEulerAngles	= m_bcBone.transform.eulerAngles;		// bcBone의 euler값 저장
 		// The bone's rotation is zeroed while the marker is placed so the centre offset is applied
 		// on world axes; it is put back afterwards.
 		m_bcBone.transform.eulerAngles	= Vector3.zero;					// bcBone의 euler값 초기화
@@ -46,7 +46,7 @@ public class BoneCheckPos : MonoBehaviour {
 		}
 		
 
-		m_bcBone.transform.eulerAngles		= m_vSaveBoneeulerAngles;									// bcBone의 저장해둔 euler값을 다시 설정		
+		m_bcBone.transform.eulerAngles		= m_vSaveBoneEulerAngles;									// bcBone의 저장해둔 euler값을 다시 설정		
 	}
 
 	// Update is called once per frame
@@ -62,7 +62,7 @@ public class BoneCheckPos : MonoBehaviour {
 		m_goBoneChild		= new GameObject();					// 새로운 Gameobject생성
 		m_goBoneChild.name	= "BonePosition";			// 이름 설정
 
-		m_vSaveBoneeulerAngles	= m_bcBone.transform.eulerAngles;		// bcBone의 euler값 저장
+		m_vSaveBoneEulerAngles	= m_bcBone.transform.eulerAngles;		// bcBone의 euler값 저장
 		m_bcBone.transform.eulerAngles	= Vector3.zero;					// bcBone의 euler값 초기화
 		m_goBoneChild.transform.parent	= m_bcBone.transform;			// bcBone의 하위 아이템으로 연결
 		switch(m_eBoneScaleType) {
@@ -78,6 +78,6 @@ public class BoneCheckPos : MonoBehaviour {
 		}
 
 
-		m_bcBone.transform.eulerAngles		= m_vSaveBoneeulerAngles;									// bcBone의 저장해둔 euler값을 다시 설정		
+		m_bcBone.transform.eulerAngles		= m_vSaveBoneEulerAngles;									// bcBone의 저장해둔 euler값을 다시 설정		
 	}
 }

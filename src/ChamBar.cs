@@ -144,7 +144,6 @@ public class ChamBar : MonoBehaviour
     private float m_fVelocity = 0f;
     private bool m_bPerfectLineCheck = false;
 
-    private float fTest = 0f;
     /// <summary>
     /// The bar hides itself here. The component references are fetched here and again on each
     /// enable, because hiding the object stops the retry coroutines that wait for FishingScene.
@@ -168,7 +167,6 @@ public class ChamBar : MonoBehaviour
         switch ( m_eMoveBarState)
         {
             case MOVEBARSTATE.MOVING:
-                fTest += Time.deltaTime;
                 if ( LoadDataTable.instance )
                 {
                     if ( LoadDataTable.instance.m_FishData.param != null )

@@ -128,8 +128,7 @@ public class FishMainCamera : MonoBehaviour
 	void CameraMoving2(float fTime)
 	{
 		
-		var vColor = m_uiSuccessFadeImage.color;
-		if( vColor.a <= 0.0f )
+		if( m_uiSuccessFadeImage.color.a <= 0.0f )
 		{
 			CameraMoveStepEnd2();
 			return;
@@ -214,9 +213,9 @@ public class FishMainCamera : MonoBehaviour
 							// The offset is relative to the initial position, not to the previous
 							// step. For example, init (0,5,-10) plus offset (0,-1,2) gives
 							// (0,4,-8).
-							Vector3 vTemp = m_vCameraInitPos + m_vTest[m_nArrIndex];
+							Vector3 vTargetPos = m_vCameraInitPos + m_vTest[m_nArrIndex];
 							iTween.MoveTo(gameObject, 
-							              iTween.Hash("position", vTemp,
+							              iTween.Hash("position", vTargetPos,
 							                          "easeType", "Linear",
 							                          "loopType" , "none",
 							                          "Time",0.4f,
@@ -227,9 +226,9 @@ public class FishMainCamera : MonoBehaviour
 							// Later steps only move it.
 							if( m_nArrIndex == 0)
 							{
-								float fTemp = transform.localEulerAngles.x - 8.0f;
+								float fTargetRotX = transform.localEulerAngles.x - 8.0f;
 								iTween.RotateTo(gameObject, 
-								                iTween.Hash("x", fTemp ,
+								                iTween.Hash("x", fTargetRotX ,
 								                            "islocal", true,
 								                            "easeType", "Linear",
 								                            "loopType" , "none",
@@ -237,10 +236,10 @@ public class FishMainCamera : MonoBehaviour
 							}
 							else if( m_nArrIndex == 1)
 							{
-								float fTemp = transform.localEulerAngles.x + 2.0f;
+								float fTargetRotX = transform.localEulerAngles.x + 2.0f;
 								
 								iTween.RotateTo(gameObject, 
-								                iTween.Hash("x", fTemp,
+								                iTween.Hash("x", fTargetRotX,
 								                            "islocal", true,
 								                            "easeType", "Linear",
 								                            "loopType" , "none",
@@ -277,9 +276,9 @@ public class FishMainCamera : MonoBehaviour
 						}
 						else
 						{
-							Vector3 vTemp = m_vCameraInitPos + m_vTest2[m_nArrIndex];
+							Vector3 vTargetPos = m_vCameraInitPos + m_vTest2[m_nArrIndex];
 							iTween.MoveTo(gameObject, 
-							              iTween.Hash("position", vTemp,
+							              iTween.Hash("position", vTargetPos,
 							                          "easeType", "Linear",
 							                          "loopType" , "none",
 							                          "Time",0.5f,
@@ -288,9 +287,9 @@ public class FishMainCamera : MonoBehaviour
 							
 							if( m_nArrIndex == 0)
 							{
-								float fTemp = transform.localEulerAngles.x - 5.0f;
+								float fTargetRotX = transform.localEulerAngles.x - 5.0f;
 								iTween.RotateTo(gameObject, 
-								                iTween.Hash("x", fTemp ,
+								                iTween.Hash("x", fTargetRotX ,
 								                            "islocal", true,
 								                            "easeType", "Linear",
 								                            "loopType" , "none",
@@ -298,10 +297,10 @@ public class FishMainCamera : MonoBehaviour
 							}
 							else if( m_nArrIndex == 1)
 							{
-								float fTemp = transform.localEulerAngles.x + 2.0f;
+								float fTargetRotX = transform.localEulerAngles.x + 2.0f;
 								
 								iTween.RotateTo(gameObject, 
-								                iTween.Hash("x", fTemp,
+								                iTween.Hash("x", fTargetRotX,
 								                            "islocal", true,
 								                            "easeType", "Linear",
 								                            "loopType" , "none",

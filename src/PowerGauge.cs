@@ -156,10 +156,10 @@ public class PowerGauge : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The alpha is always restored to 1 and the object is shown. Only when bFlag is true does a
+	/// The alpha is always restored to 1 and the object is shown. Only when bFadeOut is true does a
 	/// fade start.
 	/// </summary>
-	public void FadeAnimation(bool bFlag)
+	public void FadeAnimation(bool bFadeOut)
 	{
 		if(m_CanvasGroup)
 		{
@@ -168,7 +168,7 @@ public class PowerGauge : MonoBehaviour
 			StopCoroutine("Fading");
 
 
-			if(bFlag)
+			if(bFadeOut)
 			{
 				StartCoroutine("Fading");
 			}

@@ -35,7 +35,7 @@ public class RodAnimator : MonoBehaviour
     public RODANIMATIONTYPE	m_eOldRodAnimationType			= RODANIMATIONTYPE.REALCLOSENEXTSTARTWAIT;
     public ANISTATE			m_eRodAniState					= ANISTATE.END;
     public Animator m_aoRod = null; // Animator
-    private float m_fAnimationdTime = 0.0f;
+    private float m_fAnimationTime = 0.0f;
 
     private string m_sSplitWord = "NEXT";
     /// <summary>
@@ -80,20 +80,20 @@ public class RodAnimator : MonoBehaviour
                 {				
                     // Timing starts only once the transition ends, so the clip length is measured
                     // from the new state.
-                    m_fAnimationdTime = 0.0f;					
+                    m_fAnimationTime = 0.0f;					
                     m_eRodAniState = ANISTATE.ANIMATIONPLAYING;				
                 }				
 
                 break;
             case ANISTATE.ANIMATIONPLAYING:
                 
-                m_fAnimationdTime += Time.deltaTime;	
+                m_fAnimationTime += Time.deltaTime;	
 
                 // Uses the current state's length in seconds; Animator speed changes are not taken
                 // into account.
-                if( m_fAnimationdTime >= m_aoRod.GetCurrentAnimatorStateInfo(0).length)
+                if( m_fAnimationTime >= m_aoRod.GetCurrentAnimatorStateInfo(0).length)
                 {
-                    m_fAnimationdTime 		= 0.0f;
+                    m_fAnimationTime 		= 0.0f;
                     m_eRodAniState 	= ANISTATE.END;
 
                     if(RodManager.instance) {

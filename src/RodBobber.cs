@@ -240,14 +240,14 @@ public class RodBobber : MonoBehaviour
     {
         m_eBaitMove = BAITMOVE.MOVE;
 
-        float temp = 1.1f;
-        float randPosx = Random.Range(-temp,temp);
-        float randPosz = Random.Range(-temp,temp);
+        float fRandomRange = 1.1f;
+        float randPosx = Random.Range(-fRandomRange,fRandomRange);
+        float randPosz = Random.Range(-fRandomRange,fRandomRange);
 
         // Uses islocal while the start point is a world position; the two agree only when the
         // parent has no offset.
-        Vector3 _BaitPos = new Vector3(m_vStartPos.x+randPosx,m_vStartPos.y,m_vStartPos.z+randPosz);
-        iTween.MoveTo(gameObject,iTween.Hash("position",_BaitPos,"islocal",true,"easeType","Linear","loopType","none","Time",0.25f,"oncomplete","BaitMoveEnd","oncompletetarget",gameObject,"name","BobberBite")); 
+        Vector3 vBaitPos = new Vector3(m_vStartPos.x+randPosx,m_vStartPos.y,m_vStartPos.z+randPosz);
+        iTween.MoveTo(gameObject,iTween.Hash("position",vBaitPos,"islocal",true,"easeType","Linear","loopType","none","Time",0.25f,"oncomplete","BaitMoveEnd","oncompletetarget",gameObject,"name","BobberBite")); 
     }
 
     void BaitMoveEnd()
