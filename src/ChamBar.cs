@@ -530,8 +530,7 @@ public class ChamBar : MonoBehaviour
         m_eMoveBarState = MOVEBARSTATE.LAST;
         m_eMoveStartDirection = MOVESTARTDIRECTION.LAST;
         m_uiChamFailBar.gameObject.SetActive(true);
-        // The string form of StartCoroutine is used so the coroutine can be stopped by name; the
-        // method name must stay OffFailBarActive.
+        // Started by name, so the method name must stay OffFailBarActive.
         StartCoroutine("OffFailBarActive");
     }
     IEnumerator OffFailBarActive()

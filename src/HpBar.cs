@@ -31,7 +31,7 @@ public class HpBar : MonoBehaviour
 
 	/// <summary>
 	/// Order matters here. The bar reference is fetched first, and the stamina is loaded from the
-	/// fish and rod tables only after the fill is reset.
+	/// fish table only after the fill is reset.
 	/// </summary>
 	void Awake ()
 	{
@@ -197,7 +197,7 @@ public class HpBar : MonoBehaviour
 	}
 
 	/// <summary>
-	/// fCenterDiff is the hit's distance from the centre of the fail background.
+	/// fCenterDiff is the marker's distance from ChamBar.m_fCenterValue, the centre hits are judged by.
 	/// </summary>
 	public void HpCalc(float fCenterDiff) //체력계산
 	{

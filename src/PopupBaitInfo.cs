@@ -705,9 +705,8 @@ public class PopupBaitInfo : MonoBehaviour
                                                         {
                                                             if (null != LoadDataTable.instance.m_BaitData.param[m_SelectIndex])
                                                             {
-                                                                // A purchase stores the table's KeepCount for this
-                                                                // bait as its stock. The stock is set to the table
-                                                                // value; it is not added to any count already held.
+                                                                // A purchase adds the table's KeepCount for this
+                                                                // bait to its stock.
                                                                 GameSaveData.instance.SetBaitValue(m_SelectIndex, LoadDataTable.instance.m_BaitData.param[m_SelectIndex].KeepCount);
                                                             }
                                                             else

@@ -27,7 +27,8 @@ public class PopupBook : MonoBehaviour {
 	
 	PopupBookItem							m_PopupBookItemTemp;								//각 팝업아이템 담당					
 	/// <summary>
-	/// Keyed by position in the fish table, so key i matches both param[i] and m_FishInven[i].
+	/// Keyed by a running count: while no table row is null, key i matches both param[i] and
+	/// m_FishInven[i].
 	/// </summary>
 	public Dictionary<int, PopupBookItem>	m_ViewItems = null;									//도감에 보여지는 물고기 Box						
 

@@ -408,8 +408,8 @@ public class ResultBG : MonoBehaviour {
 														
 														m_FishImage.rectTransform.localScale = Vector3.one *0.85f;
 
-														// Started by name so it can be stopped by name; it
-														// hides the image after 3.5 seconds.
+														// Started by name; it hides the image after 3.5
+														// seconds.
 														StartCoroutine("HideFailImage");															
 														break;
 													}

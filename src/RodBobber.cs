@@ -54,8 +54,8 @@ public class RodBobber : MonoBehaviour
                                 Debug.LogError("BobberBiteing.instance : null");
                             }
                                                         
-                            // Set to START before BaitMove moves it to MOVE, so Update never
-                            // starts a second jiggle.
+                            // Leaves END so Update does not start a second jiggle;
+                            // BaitMove then sets MOVE.
                             m_eBaitMove = BAITMOVE.START;   
                             // Jiggle offsets are taken from this position, so the float does not
                             // drift across repeated moves.

@@ -92,7 +92,7 @@ public class SelectZone : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Function SetPopupActive.
+	/// Function SetZonePopupActive.
 	/// 팝업창 비활성/활성 해주는 함수
 	/// Created : 2017-10-28 17:28
 	/// Modified : 2017-10-28 17:28
